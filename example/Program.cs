@@ -1,0 +1,7 @@
+// The start: plays the Unity engine's part for the game's scripts.
+public static class Program
+{
+    public static void Main()
+    {
+    }
+}
