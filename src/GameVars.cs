@@ -1,4 +1,4 @@
 public class GameVars
 {
-    public static bool isLoggedIn;
+	public static bool isLoggedIn;
 }

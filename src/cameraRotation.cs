@@ -4,9 +4,9 @@ using UnityEngine;
 [Serializable]
 public class cameraRotation : MonoBehaviour
 {
-    public float distance;
+	public float distance;
 
-    public float min;
+	public float min;
 
-    public float max;
+	public float max;
 }

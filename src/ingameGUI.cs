@@ -4,9 +4,9 @@ using UnityEngine;
 [Serializable]
 public class ingameGUI : MonoBehaviour
 {
-    public bool switchEnabled = true;
+	public bool switchEnabled = true;
 
-    public Camera headCamera;
+	public Camera headCamera;
 
-    public Camera mainCamera;
+	public Camera mainCamera;
 }

@@ -4,7 +4,7 @@ using UnityEngine;
 [Serializable]
 public class touchInput : MonoBehaviour
 {
-    public WheelCollider FrontRightWheel;
+	public WheelCollider FrontRightWheel;
 
-    public WheelCollider FrontLeftWheel;
+	public WheelCollider FrontLeftWheel;
 }
