@@ -9,7 +9,7 @@ public class JobTests
 {
 	const string Services = "Unity Ads: initialised with YOUR_UNITY_ADS_GAME_ID\nChartboost: interstitial at MainMenu\nPlay Games: activated\n";
 
-	public static string Printed(Action action)
+	static string Printed(Action action)
 	{
 		var printed = new StringWriter();
 		var console = Console.Out;
