@@ -52,7 +52,8 @@ public static class Program
 	public static string State(attachTrailer hitch)
 	{
 		var view = (cameraRotation)hitch.mainCam.GetComponent(typeof(cameraRotation));
-		return "joint " + (((CharacterJoint)hitch.GetComponent(typeof(CharacterJoint)))?.connectedBody == hitch.trailerModel.rigidbody) + ", Support " + (GameObject.Find("Support") != null) + ", midPoint z " + GameObject.Find("midPoint").transform.localPosition.z + ", camera " + view.distance + " " + view.min + " " + view.max + ", audio " + (hitch.audio != null);
+		var joint = (CharacterJoint)hitch.GetComponent(typeof(CharacterJoint));
+		return "joint " + (joint?.connectedBody == hitch.trailerModel.rigidbody) + " at " + joint?.connectedAnchor.z + ", Support " + (GameObject.Find("Support") != null) + ", midPoint z " + GameObject.Find("midPoint").transform.localPosition.z + ", camera " + view.distance + " " + view.min + " " + view.max + ", audio " + (hitch.audio != null);
 	}
 
 	public static string State(loadTrailer load) => "switch " + load.ingame.switchEnabled + ", cameras " + load.ingame.headCamera.gameObject.activeSelf + " " + load.ingame.mainCamera.gameObject.activeSelf + " " + load.trailerCam.gameObject.activeSelf + ", brakes " + load.touchHandler.FrontRightWheel.brakeTorque + " " + load.touchHandler.FrontLeftWheel.brakeTorque + ", groups " + Array.FindAll(new[] { load.group1, load.group2, load.group3, load.group4 }, g => g.activeSelf).Length + ", loaded " + load.isTrailerLoaded;
@@ -106,6 +107,7 @@ public static class Program
 		hitch.mainCam = Add<Camera>("Main Camera");
 		hitch.mainCam.gameObject.AddComponent(typeof(cameraRotation));
 		new GameObject("Support");
+		new GameObject("TrailerHook").transform.position = new Vector3(0, 0, -4);
 		new GameObject("midPoint").transform.localPosition = new Vector3(0, 0, 2);
 		var trailer = Add<Collider>("trailer");
 		trailer.gameObject.tag = "Trailer";

@@ -26,7 +26,7 @@ public class attachTrailer : MonoBehaviour
             GameObject.Find("Support").SetActive(false);
             trailerJoint = (CharacterJoint)gameObject.AddComponent(typeof(CharacterJoint));
             trailerJoint.connectedBody = trailerModel.rigidbody;
-            trailerJoint.connectedAnchor = new GameObject("TrailerHook").transform.position;
+            trailerJoint.connectedAnchor = GameObject.Find("TrailerHook").transform.position;
             audio.PlayOneShot(((AudioSource)GetComponent(typeof(AudioSource))).clip, 1f);
             // Moves midPoint 3.5 back along local z, e.g. 2 becomes -1.5; the Vector3 copy must be
             // assigned back to take effect.

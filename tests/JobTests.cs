@@ -107,7 +107,7 @@ public class JobTests
 			hitch.StartCoroutine_Auto(hitch.OnTriggerEnter(trailer));
 		}));
 		Time.Advance(0.5f);
-		Assert.Equal("joint True, Support False, midPoint z -1.5, camera 11 11 13, audio True", Program.State(hitch));
+		Assert.Equal("joint True at -4, Support False, midPoint z -1.5, camera 11 11 13, audio True", Program.State(hitch));
 		Time.Advance(0.5f);
 		Assert.EndsWith("audio False", Program.State(hitch));
 	}
