@@ -40,7 +40,7 @@ public class attachTrailer : MonoBehaviour
             // The AudioSource is removed only after this wait, so the hitch clip plays for at
             // least a second.
             yield return new WaitForSeconds(1);
-            UnityEngine.Object.Destroy((AudioSource)GetComponent(typeof(AudioSource)));
+            UnityEngine.Object.Destroy(GetComponent(typeof(AudioSource)));
         }
     }
 }

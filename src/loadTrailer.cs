@@ -85,6 +85,6 @@ public class loadTrailer : MonoBehaviour
         ingame.switchEnabled = true;
         isTrailerLoaded = true;
         // The component removes itself, so the scene can't be started again.
-        UnityEngine.Object.Destroy((loadTrailer)gameObject.GetComponent(typeof(loadTrailer)));
+        UnityEngine.Object.Destroy(gameObject.GetComponent(typeof(loadTrailer)));
     }
 }
