@@ -30,9 +30,8 @@ public class attachTrailer : MonoBehaviour
             audio.PlayOneShot(((AudioSource)GetComponent(typeof(AudioSource))).clip, 1f);
             // Moves midPoint 3.5 back along local z, e.g. 2 becomes -1.5; the Vector3 copy must be
             // assigned back to take effect.
-            float newZ = GameObject.Find("midPoint").transform.localPosition.z - 3.5f;
             Vector3 midPosition = GameObject.Find("midPoint").transform.localPosition;
-            midPosition.z = newZ;
+            midPosition.z -= 3.5f;
             GameObject.Find("midPoint").transform.localPosition = midPosition;
             ((cameraRotation)mainCam.gameObject.GetComponent(typeof(cameraRotation))).distance = 11;
             ((cameraRotation)mainCam.gameObject.GetComponent(typeof(cameraRotation))).min = 11;
