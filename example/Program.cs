@@ -61,7 +61,7 @@ public static class Program
 	// A frame with a click at (x, y) of the 1280x800 layout, scaled to the screen.
 	public static void Frame(MainMenuTouch menu, float x, float y)
 	{
-		GUI.click = new Vector3(x * Screen.width / 1280, y * Screen.height / 800, 0);
+		GUI.click = new Vector3(x * Screen.width / menu.originalWidth, y * Screen.height / menu.originalHeight, 0);
 		menu.OnGUI();
 	}
 
