@@ -5,7 +5,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests
+public class GameTests
 {
 	const string Services = "Unity Ads: initialised with YOUR_UNITY_ADS_GAME_ID\nChartboost: interstitial at MainMenu\nPlay Games: activated\n";
 
